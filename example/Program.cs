@@ -56,7 +56,8 @@ public static class Program
         {
             return "commands: tap NAME, key Escape, wait SECONDS, place NAME X Y Z [YAW]\n";
         }
-        for (int i = 0; i < frames; i++) Engine.Frame();
+        // A scene that a frame asks for shows after the frame that loads it.
+        for (int i = 0; i < frames || Application.isLoadingLevel; i++) Engine.Frame();
         return Screen();
     }
 

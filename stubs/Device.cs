@@ -15,6 +15,7 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static int loadedLevel => SceneManager.current;
         public static string loadedLevelName => SceneManager.scenes[SceneManager.current].name;
+        public static bool isLoadingLevel => SceneManager.pending >= 0;
 
         public static void LoadLevel(string name) => SceneManager.LoadScene(name);
         public static void LoadLevel(int index) => SceneManager.LoadScene(index);

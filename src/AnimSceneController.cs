@@ -150,7 +150,7 @@ public class AnimSceneController : MonoBehaviour
 			case 7:
 			case 8:
 			case 9:
-				goal = "Destroy Nine enemy robots and 1 Enemy Jet to win the level.";
+				goal = "Destroy Nine enemy robots and 2 Enemy Jet to win the level.";
 				break;
 			case 10:
 				goal = "Destroy Nine enemy robots and 3 Enemy Jet to win the level.";

@@ -46,6 +46,8 @@ public class EnemyPlaneScript : MonoBehaviour
 		mp.isActive = false;
 		gameObject.SetActive(false);
 		EnemyJetDestroyedAch++;
+		// As for a robot, the win is checked once the jet is hidden, so a level whose last kill is a jet can be won.
+		GameObject.FindGameObjectWithTag("GameController").GetComponent<GamePlayController>().CheckWin();
 	}
 
 	private void OnCollisionEnter(Collision collision)

@@ -137,13 +137,11 @@ public class GamePlayController : MonoBehaviour
 		}
 		else if (lvlNo >= 7 && lvlNo <= 9)
 		{
-			// Levels 7 to 9 need 2 planes here while the briefing asks for 1 jet.
 			won = robots >= 9 && planes >= 2;
 		}
 		else
 		{
-			// Level 10 needs 8 robots here while the display and briefing say 9.
-			won = lvlNo == 10 && robots >= 8 && planes >= 3;
+			won = lvlNo == 10 && robots >= 9 && planes >= 3;
 		}
 		if (won)
 		{

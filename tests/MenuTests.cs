@@ -113,6 +113,7 @@ public class BriefingTests
 {
     [Theory]
     [InlineData(4, "Destroy Eight enemy robots to win the level.")]
+    [InlineData(7, "Destroy Nine enemy robots and 2 Enemy Jet to win the level.")]
     public void TypesTheLevelsGoalACharacterATenthOfASecondAndOKLoadsTheGame(int level, string goal)
     {
         Game.Start("Objective_Scene", level);

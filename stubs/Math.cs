@@ -21,9 +21,7 @@ namespace UnityEngine
         public static implicit operator Vector3(NV v) => new Vector3(v.X, v.Y, v.Z);
         public static Vector3 operator +(Vector3 a, Vector3 b) => (NV)a + (NV)b;
         public static Vector3 operator -(Vector3 a, Vector3 b) => (NV)a - (NV)b;
-        public static Vector3 operator -(Vector3 a) => -(NV)a;
         public static Vector3 operator *(Vector3 a, float d) => (NV)a * d;
-        public static Vector3 operator *(float d, Vector3 a) => (NV)a * d;
 
         public static float Distance(Vector3 a, Vector3 b) => NV.Distance(a, b);
 
@@ -32,8 +30,6 @@ namespace UnityEngine
             Vector3 gap = target - current;
             return gap.magnitude <= maxDistanceDelta ? target : current + gap.normalized * maxDistanceDelta;
         }
-
-        public override string ToString() => $"({x:0.##}, {y:0.##}, {z:0.##})";
     }
 
     public struct Quaternion

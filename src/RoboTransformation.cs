@@ -30,7 +30,7 @@ public class RoboTransformation : MonoBehaviour {
         GamePlayUIController.isPlaneSelected = false;
         RoboControls.SetActive(false);
         planeTransformation.transform.position = Robot.transform.position;
-        planeTransformation.transform.rotation = Quaternion.Euler(Robot.transform.rotation.x,Robot.transform.rotation.y,Robot.transform.rotation.z);
+        planeTransformation.transform.rotation = Quaternion.Euler(Robot.transform.eulerAngles.x,Robot.transform.eulerAngles.y,Robot.transform.eulerAngles.z);
         Robot.SetActive(false);
         planeTransformation.SetActive(true);
         mc.GetComponent<VehicleCamera>().target = camRef.transform;
@@ -48,7 +48,7 @@ public class RoboTransformation : MonoBehaviour {
         PlaneControls.SetActive(false);
         planeTransformation.SetActive(true);
         planeTransformation.transform.position = Plane.transform.position;
-        planeTransformation.transform.rotation= Quaternion.Euler(Robot.transform.rotation.x,Robot.transform.rotation.y,Robot.transform.rotation.z);
+        planeTransformation.transform.rotation= Quaternion.Euler(Plane.transform.eulerAngles.x,Plane.transform.eulerAngles.y,Plane.transform.eulerAngles.z);
         mc.GetComponent<VehicleCamera>().target = camRef.transform;
         planeTransformation.GetComponent<Animator>().Play("Take 001");
 
@@ -76,7 +76,7 @@ public class RoboTransformation : MonoBehaviour {
     {
         yield return new WaitForSeconds(6.0f);
         Robot.transform.position = planeTransformation.transform.position;
-        Robot.transform.rotation = Quaternion.Euler(planeTransformation.transform.rotation.x,planeTransformation.transform.rotation.y,planeTransformation.transform.rotation.z);
+        Robot.transform.rotation = Quaternion.Euler(planeTransformation.transform.eulerAngles.x,planeTransformation.transform.eulerAngles.y,planeTransformation.transform.eulerAngles.z);
         RoboControls.SetActive(true);
         mccScript.ChangeTarget(false);
         planeTransformation.SetActive(false);

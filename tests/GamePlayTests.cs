@@ -155,17 +155,19 @@ public class GamePlayTests
         var camera = Game.Find<VehicleCamera>();
         var map = Game.Find<MapCanvasController>();
         Assert.Null(Game.Find("Transformation"));
-        Game.Play("wait 0.1", "tap PlaneBtn", "wait 6.9");
+        Game.Play("place Robot 0 0 0 120", "wait 0.1", "tap PlaneBtn", "wait 6.9");
         Assert.Equal((null, null), (Game.Find("Robot"), Game.Find("Plane")));
-        Assert.NotNull(Game.Find("Transformation"));
+        Assert.Equal(120, Game.Find("Transformation").transform.eulerAngles.y, 1);
         Assert.Contains("buttons: PlaneFire, RoboBtn\n", Game.Play("wait 0.2"));
         Assert.Equal(new Vector3(0, 5, 0), Game.Find("Plane").transform.position);
         Assert.Equal((22.5f, "Plane"), (camera.distance, map.target.gameObject.name));
         Assert.Contains("buttons: PlaneFire\n", Game.Play("place Plane 0 40 0"));
-        Game.Play("place Plane 0 5 0", "wait 0.1", "tap RoboBtn", "wait 5.9");
+        Game.Play("place Plane 0 5 0 240", "wait 0.1", "tap RoboBtn", "wait 5.9");
         Assert.Null(Game.Find("Robot"));
+        Assert.Equal(240, Game.Find("Transformation").transform.eulerAngles.y, 1);
         Assert.Contains("Refresh, Fire, PlaneBtn\n", Game.Play("wait 0.2"));
         Assert.Equal((14.48f, "Robot"), (camera.distance, map.target.gameObject.name));
+        Assert.Equal(240, Game.Find("Robot").transform.eulerAngles.y, 1);
     }
 
     [Fact]

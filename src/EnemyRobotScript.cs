@@ -35,7 +35,7 @@ public class EnemyRobotScript : MonoBehaviour
 
 	private bool isDead;
 
-	private float dist;
+	private float dist = float.MaxValue;
 
 	private float shootTime = 1f;
 
@@ -85,6 +85,8 @@ public class EnemyRobotScript : MonoBehaviour
 			RoboDeadAchivement++;
 			StartCoroutine(Wait());
 		}
+		// The flash that ShootPlayer switches on shows for that frame and is switched off the next.
+		RoboFlash.SetActive(false);
 		// Within 100 units the robot stops moving and faces its target; the first LookAt is
 		// overridden in the same frame by the full LookAt.
 		if (dist <= 100f)
@@ -99,8 +101,6 @@ public class EnemyRobotScript : MonoBehaviour
 			if (shootTime <= 0f)
 			{
 				ShootPlayer();
-				// The flash is switched off straight after ShootPlayer switches it on.
-				RoboFlash.SetActive(false);
 			}
 		}
 		else

@@ -75,6 +75,7 @@ public class GamePlayTests
         Game.Start("Game_Play");
         Transform enemy = Game.Find("EnemyRobot1").transform;
         Vector3 walking = enemy.position;
+        Assert.True(enemy.forward.z > 0.99f);
         Game.Play("wait 1", "place Robot 0 0 40");
         Assert.NotEqual(walking, enemy.position);
         Vector3 stopped = enemy.position;

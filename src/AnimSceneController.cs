@@ -226,9 +226,8 @@ public class AnimSceneController : MonoBehaviour
 		Image fadeImage = fadePanel.transform.GetComponent<Image>();
 		if (isFade)
 		{
-			// Color alpha runs from 0 to 1, so this test stays true once the panel is opaque and
-			// alpha keeps growing past 1 while isFade is set.
-			if (fadeImage.color.a < 255f)
+			// Color alpha runs from 0 to 1, so it stops growing once the panel is opaque.
+			if (fadeImage.color.a < 1f)
 			{
 				fadeImage.color = fadeImage.color + new Color(0f, 0f, 0f, 0.075f);
 			}

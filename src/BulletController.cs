@@ -55,6 +55,8 @@ public class BulletController : MonoBehaviour
 		screenPoint += new Vector3(UnityEngine.Random.Range(-10, 10), UnityEngine.Random.Range(-10, 10), 0f);
 		Ray ray = Camera.main.ScreenPointToRay(screenPoint);
 		RaycastHit[] hits = Physics.RaycastAll(ray);
+		// RaycastAll gives its hits in no set order, so they are sorted nearest first.
+		Array.Sort(hits, (a, b) => a.distance.CompareTo(b.distance));
 		if (hits.Length > 0)
 		{
 			// Subtracting normal times -0.2 moves the effect 0.2 units out from the hit surface,

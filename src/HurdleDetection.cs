@@ -72,13 +72,13 @@ public class HurdleDetection : MonoBehaviour
                 }
             }
             // The once flag limits crash damage to one Hit(5) per contact burst; WWait clears it
-            // after 1 second. From 100, twenty such hits reach zero.
+            // 1 second after the hit. From 100, twenty such hits reach zero.
             if (!once)
             {
                 Hit(5);
                 once = true;
+                StartCoroutine(WWait());
             }
-            StartCoroutine(WWait());
         }
         
 		// Water is not in the excluded tags, so touching water also counts as a crash before the

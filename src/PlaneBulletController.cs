@@ -34,7 +34,7 @@ public class PlaneBulletController : MonoBehaviour {
             // Bullets travel at speed (300 by default) units per second along their spawn forward
             // direction.
             b1.GetComponent<Rigidbody>().velocity = b1.transform.forward * speed;
-            GameObject b2 = Instantiate(PBullet2, PlaneBbulletPos2.position, PlaneBbulletPos1.rotation);
+            GameObject b2 = Instantiate(PBullet2, PlaneBbulletPos2.position, PlaneBbulletPos2.rotation);
             b2.GetComponent<Rigidbody>().velocity = b2.transform.forward * speed;
            
 

@@ -77,7 +77,7 @@ public class mainmenu : MonoBehaviour {
     {
         GetComponent<AudioSource>().PlayOneShot(btnPressed);
         // Opens the device mail client through a mailto link with a preset subject and body.
-        Application.OpenURL("mailto:" + EMAIL_ID + "?subject=" + EMAIL_SUBJECT + "&body=" + body);
+        Application.OpenURL("mailto:" + EMAIL_ID + "?subject=" + System.Uri.EscapeDataString(EMAIL_SUBJECT) + "&body=" + body);
 
     }
     public void OnBtnExitApp()

@@ -41,6 +41,7 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point, normal;
+        public float distance;
     }
 
     public static class Physics
@@ -58,7 +59,7 @@ namespace UnityEngine
              where t >= 0 && t <= maxDistance
              orderby t
              let point = ray.origin + ray.direction * t
-             select new RaycastHit { collider = c, point = point, normal = (point - c.transform.position).normalized }).ToArray();
+             select new RaycastHit { collider = c, point = point, normal = (point - c.transform.position).normalized, distance = t }).ToArray();
 
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {

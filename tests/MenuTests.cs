@@ -31,7 +31,7 @@ public class MainMenuTests
         Game.Start("Main_Menu");
         string printed = Game.Printed("tap MoreApps", "tap Feedback");
         Assert.Contains("OpenURL https://play.google.com/store/apps/developer?id=Renrorex\n", printed);
-        Assert.Contains("OpenURL mailto:feedback@mail.example?subject=Helicopter Robo Transformation&body=\n", printed);
+        Assert.Contains("OpenURL mailto:feedback@mail.example?subject=Helicopter%20Robo%20Transformation&body=\n", printed);
     }
 
     [Fact]

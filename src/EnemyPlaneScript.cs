@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public class EnemyPlaneScript : MonoBehaviour
 {
-	public static int ememyplanes;
+	public static int enemyPlanesDestroyed;
 
 	public Image planeBar;
 
@@ -35,7 +35,7 @@ public class EnemyPlaneScript : MonoBehaviour
 			transform.GetComponent<AudioSource>().enabled = false;
 			// Counted the moment the bar empties; the second, achievement counter is only raised
 			// when the jet is hidden 6 seconds later.
-			ememyplanes++;
+			enemyPlanesDestroyed++;
 			StartCoroutine(Wait());
 		}
 	}

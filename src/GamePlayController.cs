@@ -119,13 +119,13 @@ public class GamePlayController : MonoBehaviour
 		}
 		// The label shows the number destroyed over the total, although it says remaining.
 		remainiingEnemies.text = "Remaining Robots " + EnemyRobotScript.RoboDead + "/ " + totalRobots.ToString();
-		remainingPlanes.text = "Remaining Enemy Planes " + EnemyPlaneScript.ememyplanes + "/ " + totalPlanes.ToString();
+		remainingPlanes.text = "Remaining Enemy Planes " + EnemyPlaneScript.enemyPlanesDestroyed + "/ " + totalPlanes.ToString();
 	}
 
 	public void CheckWin()
 	{
 		int robots = EnemyRobotScript.RoboDead;
-		int planes = EnemyPlaneScript.ememyplanes;
+		int planes = EnemyPlaneScript.enemyPlanesDestroyed;
 		bool won;
 		if (lvlNo >= 1 && lvlNo <= 3)
 		{
@@ -149,7 +149,7 @@ public class GamePlayController : MonoBehaviour
 			// The kill counters are static, so they are reset here; otherwise they would carry
 			// into the next level.
 			EnemyRobotScript.RoboDead = 0;
-			EnemyPlaneScript.ememyplanes = 0;
+			EnemyPlaneScript.enemyPlanesDestroyed = 0;
 		}
 	}
 

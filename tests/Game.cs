@@ -14,7 +14,7 @@ static class Game
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("LevelOpen", levelOpen);
         PlayerPrefs.SetInt("LevelNo", levelNo);
-        (Time.timeScale, HurdleDetection.health, EnemyRobotScript.RoboDead, EnemyPlaneScript.ememyplanes) = (1, 100, 0, 0);
+        (Time.timeScale, HurdleDetection.health, EnemyRobotScript.RoboDead, EnemyPlaneScript.enemyPlanesDestroyed) = (1, 100, 0, 0);
         (mainmenu.isBackToMainMenu, Application.hasQuit) = (false, false);
         Application.LoadLevel(scene);
         Engine.Frame();

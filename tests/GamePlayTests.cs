@@ -131,7 +131,7 @@ public class GamePlayTests
     public void AWinOpensTheNextLevelOnlyFromTheHighestOpenOneAndLevelTenNeedsNineRobots(int level, int open, int robots, int jets, int opened)
     {
         Game.Start("Game_Play", level, open);
-        (EnemyRobotScript.RoboDead, EnemyPlaneScript.ememyplanes) = (robots, jets);
+        (EnemyRobotScript.RoboDead, EnemyPlaneScript.enemyPlanesDestroyed) = (robots, jets);
         Game.Find<GamePlayController>().CheckWin();
         Assert.Equal(opened, PlayerPrefs.GetInt("LevelOpen"));
     }
@@ -181,7 +181,7 @@ public class GamePlayTests
         Assert.Contains("JetBar 0.6, JetBar 0.6", Game.Play("wait 1"));
         Assert.Empty(Object.FindObjectsOfType<PlaneBulletScript>());
         Game.Play("tap PlaneFire", "wait 1", "tap PlaneFire", "wait 1");
-        Assert.Equal(2, EnemyPlaneScript.ememyplanes);
+        Assert.Equal(2, EnemyPlaneScript.enemyPlanesDestroyed);
         Assert.True(Game.Find("EnemyJet1").transform.GetChild(0).gameObject.activeSelf);
         string screen = Game.Play("wait 6");
         Assert.Null(Game.Find("EnemyJet1"));

@@ -81,7 +81,7 @@ public class AnimSceneController : MonoBehaviour
 
 	private int lvlNo;
 
-	private int l;
+	private int charIndex;
 
 	private void Awake()
 	{
@@ -171,32 +171,32 @@ public class AnimSceneController : MonoBehaviour
 		// loop.
 		StopAllCoroutines();
 		isMissionTyping = false;
-		StartCoroutine(MissionCorutine(showtime, str));
+		StartCoroutine(MissionCoroutine(showtime, str));
 	}
 
 	/// <summary>
 	/// Each pass waits t, plays the click and adds one character, then starts a fresh copy of
 	/// itself; the chain ends once missionOne sets isMissionTyping.
 	/// </summary>
-	private IEnumerator MissionCorutine(float t, string str)
+	private IEnumerator MissionCoroutine(float t, string str)
 	{
 		if (!isMissionTyping)
 		{
 			yield return new WaitForSeconds(t);
 			GetComponent<AudioSource>().PlayOneShot(clip);
 			missionOne(str);
-			StartCoroutine(MissionCorutine(t, str));
+			StartCoroutine(MissionCoroutine(t, str));
 		}
 	}
 
 	public void missionOne(string st)
 	{
-		if (l < st.Length)
+		if (charIndex < st.Length)
 		{
 			// Characters come from mission1 while the bound comes from st, so callers pass
-			// mission1 itself; l is never reset, so a second message continues from the old index.
-			missionText.text = missionText.text + mission1[l];
-			l++;
+			// mission1 itself; charIndex is never reset, so a second message continues from the old index.
+			missionText.text = missionText.text + mission1[charIndex];
+			charIndex++;
 		}
 		else
 		{

@@ -71,13 +71,13 @@ public class HurdleDetection : MonoBehaviour
                     Handheld.Vibrate();
                 }
             }
-            // The once flag limits crash damage to one Hit(5) per contact burst; WWait clears it
+            // The once flag limits crash damage to one Hit(5) per contact burst; WaitCrash clears it
             // 1 second after the hit. From 100, twenty such hits reach zero.
             if (!once)
             {
                 Hit(5);
                 once = true;
-                StartCoroutine(WWait());
+                StartCoroutine(WaitCrash());
             }
         }
         
@@ -86,7 +86,7 @@ public class HurdleDetection : MonoBehaviour
 		if (col.gameObject.tag == "Water")
         {
             mc.GetComponent<VehicleCamera>().enabled = false;
-            StartCoroutine(Wait2());
+            StartCoroutine(WaitDrown());
         }
     }
     public void OnCollisionExit(Collision col)
@@ -102,13 +102,13 @@ public class HurdleDetection : MonoBehaviour
     /// <summary>
     /// Waits 0.1 s after the camera stops following, then reports the drowning failure.
     /// </summary>
-    IEnumerator Wait2()
+    IEnumerator WaitDrown()
     {
         yield return new WaitForSeconds(0.1f);
         gc.GetComponent<GamePlayController>().CallFail();
         gc.GetComponent<GamePlayController>().Failed("You're Drown!\n Start over by pressing the RESTART button");
     }
-    IEnumerator WWait()
+    IEnumerator WaitCrash()
     {
         yield return new WaitForSeconds(1.0f);
         once = false;

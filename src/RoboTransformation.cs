@@ -21,7 +21,7 @@ public class RoboTransformation : MonoBehaviour {
 	void Update () {
     }
     /// <summary>
-    /// Robot to plane: plays BackAnim on the transformation model, then Wait shows the plane after
+    /// Robot to plane: plays BackAnim on the transformation model, then WaitPlane shows the plane after
     /// 7 seconds.
     /// </summary>
     public void OnRoboClick()
@@ -35,10 +35,10 @@ public class RoboTransformation : MonoBehaviour {
         planeTransformation.SetActive(true);
         mc.GetComponent<VehicleCamera>().target = camRef.transform;
         planeTransformation.GetComponent<Animator>().Play("BackAnim");
-        StartCoroutine(Wait());
+        StartCoroutine(WaitPlane());
     }
     /// <summary>
-    /// Plane to robot: plays "Take 001", then Wait2 shows the robot after 6 seconds. The coroutines
+    /// Plane to robot: plays "Take 001", then WaitRobot shows the robot after 6 seconds. The coroutines
     /// overlap if both are triggered within that time.
     /// </summary>
     public void OnPlaneClick()
@@ -52,9 +52,9 @@ public class RoboTransformation : MonoBehaviour {
         mc.GetComponent<VehicleCamera>().target = camRef.transform;
         planeTransformation.GetComponent<Animator>().Play("Take 001");
 
-        StartCoroutine(Wait2());
+        StartCoroutine(WaitRobot());
     }
-    IEnumerator Wait()
+    IEnumerator WaitPlane()
     {
         yield return new WaitForSeconds(7.0f);
         planeTransformation.SetActive(false);
@@ -72,7 +72,7 @@ public class RoboTransformation : MonoBehaviour {
         mc.GetComponent<VehicleCamera>().height = -0.7f;
         mc.GetComponent<VehicleCamera>().Angle = 23.18f;
     }
-    IEnumerator Wait2()
+    IEnumerator WaitRobot()
     {
         yield return new WaitForSeconds(6.0f);
         Robot.transform.position = planeTransformation.transform.position;

@@ -10,9 +10,9 @@ public class AnimSceneController : MonoBehaviour
 	[Serializable]
 	public class AmbientColors
 	{
-		public AnimSceneController.AmbientColors.ColorDay colorDay;
+		public ColorDay colorDay;
 
-		public AnimSceneController.AmbientColors.ColorNight colorNight;
+		public ColorNight colorNight;
 
 		[Serializable]
 		public class ColorDay
@@ -39,7 +39,7 @@ public class AnimSceneController : MonoBehaviour
 		}
 	}
 
-	public AnimSceneController.AmbientColors ambientColors;
+	public AmbientColors ambientColors;
 
 	public GameObject directionalLight1;
 

@@ -34,7 +34,6 @@ public class HurdleDetection : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Image I_healthBar = GetComponent<Image>();
         right = transform.TransformDirection(Vector3.right);
         Debug.DrawRay(transform.position + transform.right, right, Color.red);
         if (Physics.Raycast(transform.position + transform.right, right, out hit, 5))
@@ -48,7 +47,7 @@ public class HurdleDetection : MonoBehaviour
         }
         // Redrawn every frame from health, so the bar always mirrors it; for example, health 45 of
         // 100 gives a fill of 0.45.
-        healthBar.fillAmount = (float)health / (float)maxHealth;
+        healthBar.fillAmount = (float)health / maxHealth;
     }
     public void OnCollisionEnter(Collision col)
     {

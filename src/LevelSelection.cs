@@ -110,12 +110,12 @@ public class LevelSelection : MonoBehaviour {
     {
         for (int i = 0; i < levelOpen; i++)
         {
-            levelBtn[i].transform.transform.GetChild(0).transform.GetComponent<Image>().enabled = false;
+            levelBtn[i].transform.GetChild(0).transform.GetComponent<Image>().enabled = false;
         }
         yield return new WaitForSeconds(0.5f);
         for (int i = 0; i < levelOpen; i++)
         {
-            levelBtn[i].transform.transform.GetChild(0).transform.GetComponent<Image>().enabled = true;
+            levelBtn[i].transform.GetChild(0).transform.GetComponent<Image>().enabled = true;
         }
         yield return new WaitForSeconds(0.5f);
         isBlinkLvl = false;

@@ -4,6 +4,7 @@ using System;
 /// <summary>
 /// Camera that follows behind a target with damped yaw and height.
 /// </summary>
+[AddComponentMenu("Camera-Control/Smooth Follow")]
 public class SmoothFollow : MonoBehaviour
 {
 
@@ -13,7 +14,6 @@ public class SmoothFollow : MonoBehaviour
     public float heightDamping = 2.0f;
     public float rotationDamping = 3.0f;
 
-    [AddComponentMenu("Camera-Control/Smooth Follow")]
     // Use this for initialization
     void Start()
     {

@@ -118,10 +118,10 @@ public class AnimSceneController : MonoBehaviour
 		customAds.instance.showCustomIconAds(true);
 		lvlNo = PlayerPrefs.GetInt("LevelNo");
 		Time.timeScale = 1f;
-		StartCoroutine(CamSwitch());
+		StartCoroutine(WaitStarter());
 	}
 
-	private IEnumerator CamSwitch()
+	private IEnumerator WaitStarter()
 	{
 		yield return new WaitForSeconds(0.75f);
 		// Typing begins about 1.05 seconds after Start: 0.75 seconds of wait plus the 0.3 second

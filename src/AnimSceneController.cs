@@ -194,7 +194,8 @@ public class AnimSceneController : MonoBehaviour
 		if (charIndex < st.Length)
 		{
 			// Characters come from mission1 while the bound comes from st, so callers pass
-			// mission1 itself; charIndex is never reset, so a second message continues from the old index.
+			// mission1 itself; charIndex is never reset, so a second message continues from the old
+			// index.
 			missionText.text = missionText.text + mission1[charIndex];
 			charIndex++;
 		}

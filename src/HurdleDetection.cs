@@ -70,8 +70,8 @@ public class HurdleDetection : MonoBehaviour
                     Handheld.Vibrate();
                 }
             }
-            // The once flag limits crash damage to one Hit(5) per contact burst; WaitCrash clears it
-            // 1 second after the hit. From 100, twenty such hits reach zero.
+            // The once flag limits crash damage to one Hit(5) per contact burst; WaitCrash clears
+            // it 1 second after the hit. From 100, twenty such hits reach zero.
             if (!once)
             {
                 Hit(5);

@@ -21,8 +21,8 @@ public class RoboTransformation : MonoBehaviour {
 	void Update () {
     }
     /// <summary>
-    /// Robot to plane: plays BackAnim on the transformation model, then WaitPlane shows the plane after
-    /// 7 seconds.
+    /// Robot to plane: plays BackAnim on the transformation model, then WaitPlane shows the plane
+    /// after 7 seconds.
     /// </summary>
     public void OnRoboClick()
     {
@@ -38,8 +38,8 @@ public class RoboTransformation : MonoBehaviour {
         StartCoroutine(WaitPlane());
     }
     /// <summary>
-    /// Plane to robot: plays "Take 001", then WaitRobot shows the robot after 6 seconds. The coroutines
-    /// overlap if both are triggered within that time.
+    /// Plane to robot: plays "Take 001", then WaitRobot shows the robot after 6 seconds. The
+    /// coroutines overlap if both are triggered within that time.
     /// </summary>
     public void OnPlaneClick()
     {
